@@ -84,7 +84,7 @@ public class TicTacToeStep6 : MonoBehaviour
             int buttonIndex;
             if (winner != 0 && IsWinningButtonIndex(i) || tie)
             {
-                if (((Time.time - Mathf.Floor(Time.time)) > 0.5f))
+                if ((Time.time - Mathf.Floor(Time.time)) > 0.5f)
                 {
                     buttonIndex = 1;
                 }
@@ -105,7 +105,7 @@ public class TicTacToeStep6 : MonoBehaviour
                 }
                 else
                 {
-                    if ((currentValue) == 0)
+                    if (currentValue == 0)
                     {
                         boardState[cell] = turn;
                         turn *= -1;
@@ -229,13 +229,13 @@ public class TicTacToeStep6 : MonoBehaviour
         }
         tie = true;
         resetImageIndex = 1;
-        foreach (int currentValue_1 in boardState)
+        foreach (int pieceValue in boardState)
         {
-            if ((currentValue_1) == 0)
+            if (pieceValue == 0)
             {
                 tie = false;
             }
-            if ((currentValue_1) != 0)
+            if (pieceValue != 0)
             {
                 resetImageIndex = 0;
             }
@@ -416,22 +416,22 @@ public class TicTacToeStep6 : MonoBehaviour
         resetImageIndex = 1;
         turn = -1;
         boardState = new int[9];
-        for (int currentItem = 0; currentItem < boardState.Length; currentItem++)
+        for (int boardIndex = 0; boardIndex < boardState.Length; boardIndex++)
         {
-            boardState[currentItem] = 0;
+            boardState[boardIndex] = 0;
         }
         scoreBoard = new int[3];
-        for (int currentItem_1 = 0; currentItem_1 < scoreBoard.Length; currentItem_1++)
+        for (int scoreBoardIndex = 0; scoreBoardIndex < scoreBoard.Length; scoreBoardIndex++)
         {
-            scoreBoard[currentItem_1] = 0;
+            scoreBoard[scoreBoardIndex] = 0;
         }
         winState = 0;
         winner = 0;
         tie = false;
         scoreSums = new int[8];
-        for (int currentItem_2 = 0; currentItem_2 < scoreSums.Length; currentItem_2++)
+        for (int scoreSumIndex = 0; scoreSumIndex < scoreSums.Length; scoreSumIndex++)
         {
-            scoreSums[currentItem_2] = 0;
+            scoreSums[scoreSumIndex] = 0;
         }
         fIsTwoPlayer = 0;
         bIsTwoPlayer = false;
