@@ -61,16 +61,16 @@ public class TicTacToeStep5 : MonoBehaviour
         {
             leftDigit = 9;
         }
-        GUI.Box(new Rect(90, 12, xScoreLeftDigits[leftDigit].width, xScoreLeftDigits[leftDigit].height), xScoreLeftDigits[leftDigit]);
-        GUI.Box(new Rect(90 + xScoreRightDigits[rightDigit].width, 12, xScoreRightDigits[rightDigit].width, xScoreRightDigits[rightDigit].height), xScoreRightDigits[rightDigit]);
+        GUI.Box(new Rect(xScoreOffsetX, xScoreOffsetY, xScoreLeftDigits[leftDigit].width, xScoreLeftDigits[leftDigit].height), xScoreLeftDigits[leftDigit]);
+        GUI.Box(new Rect(xScoreOffsetX + xScoreRightDigits[rightDigit].width, xScoreOffsetY, xScoreRightDigits[rightDigit].width, xScoreRightDigits[rightDigit].height), xScoreRightDigits[rightDigit]);
         leftDigit = scoreBoard[2] / 10;
         rightDigit = scoreBoard[2] % 10;
         if (leftDigit > 9)
         {
             leftDigit = 9;
         }
-        GUI.Box(new Rect(171, 12, xScoreLeftDigits[leftDigit].width, xScoreLeftDigits[leftDigit].height), xScoreLeftDigits[leftDigit]);
-        GUI.Box(new Rect(171 + xScoreRightDigits[rightDigit].width, 12, xScoreRightDigits[rightDigit].width, xScoreRightDigits[rightDigit].height), xScoreRightDigits[rightDigit]);
+        GUI.Box(new Rect(oScoreOffsetX + 59, oScoreOffsetY, xScoreLeftDigits[leftDigit].width, xScoreLeftDigits[leftDigit].height), xScoreLeftDigits[leftDigit]);
+        GUI.Box(new Rect(oScoreOffsetX + 59 + xScoreRightDigits[rightDigit].width, oScoreOffsetY, xScoreRightDigits[rightDigit].width, xScoreRightDigits[rightDigit].height), xScoreRightDigits[rightDigit]);
         int i;
         i = 0;
         for (int cell = 0; cell < boardState.Length; cell++)
