@@ -48,7 +48,7 @@ public class TicTacToeStep2 : MonoBehaviour {
 		
 		int index = 0; 
 		//To create buttons
-		foreach (int boardIndex in boardState) {
+		foreach (int pieceValue in boardState) {
 			
 			int xPos;
 			int yPos;
@@ -56,7 +56,7 @@ public class TicTacToeStep2 : MonoBehaviour {
 			xPos = xOffset + ((index % 3) * boardButtonWidth) + ((index % 3) * xSpacing);
 			yPos = yOffset + (index/3 * boardButtonHeight) + ((index / 3) * ySpacing);
 			
-			if(GUI.Button(new Rect(xPos, yPos, boardButtonWidth, boardButtonHeight), boardButton[boardIndex+1])){
+			if(GUI.Button(new Rect(xPos, yPos, boardButtonWidth, boardButtonHeight), boardButton[pieceValue+1])){
 				boardState[index] = turn;
 				turn *= -1;
 			}

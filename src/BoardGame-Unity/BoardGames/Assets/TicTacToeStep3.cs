@@ -109,7 +109,7 @@ public class TicTacToeStep3 : MonoBehaviour {
 		
 		int index = 0; 
 		//To create buttons
-		foreach (int boardIndex in boardState) {
+		foreach (int pieceValue in boardState) {
 			
 			int xPos;
 			int yPos;
@@ -188,8 +188,8 @@ public class TicTacToeStep3 : MonoBehaviour {
 		
 		//if there are no zeroes and no winner, then its a Tie!
 		tie = true;
-		foreach (int boardIndex in boardState) {
-			if(boardIndex == 0){
+		foreach (int pieceValue in boardState) {
+			if(pieceValue == 0){
 				tie = false;
 				return;
 			}

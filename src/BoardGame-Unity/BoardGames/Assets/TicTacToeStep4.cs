@@ -141,7 +141,7 @@ public class TicTacToeStep4 : MonoBehaviour {
 				
 				int index = 0; 
 				//To create buttons
-				foreach (int boardIndex in boardState) {
+				foreach (int pieceValue in boardState) {
 						
 						int xPos;
 						int yPos;
@@ -228,11 +228,11 @@ public class TicTacToeStep4 : MonoBehaviour {
 				//if there are no zeroes and no winner, then its a Tie!
 				tie = true;
 				resetImageIndex = 1;
-				foreach (int boardIndex in boardState) {
-						if(boardIndex == 0){
+				foreach (int pieceValue in boardState) {
+						if(pieceValue == 0){
 								tie = false;
 						}
-						if(boardIndex != 0){
+						if(pieceValue != 0){
 								resetImageIndex = 0;
 						}
 						
