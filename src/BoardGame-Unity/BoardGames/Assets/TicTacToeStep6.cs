@@ -326,19 +326,19 @@ public class TicTacToeStep6 : MonoBehaviour
     public virtual bool TakeWin()
     {
         int line;
-        bool chosenLineDanger;
-        chosenLineDanger = false;
+        bool chosenLineWins;
+        chosenLineWins = false;
         line = 0;
         foreach (int currentValue in scoreSums)
         {
             if (currentValue == 2)
             {
-                chosenLineDanger = true;
+                chosenLineWins = true;
                 break;
             }
             ++line;
         }
-        if (!chosenLineDanger)
+        if (!chosenLineWins)
         {
             return false;
         }
